@@ -235,8 +235,7 @@ namespace UnityEngine
         /// <summary>Ends every object and pending call, and sets time and the SDK stand-ins back to their start.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects) g.destroyed = true;
-            objects.Clear();
+            foreach (GameObject g in objects.ToList()) DestroyNow(g);
             destroyQueue.Clear();
             invokes.Clear();
             routines.Clear();
