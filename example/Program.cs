@@ -222,7 +222,7 @@ public static class Program
         camera.GetComponent<CameraTarget>().m_TargetOffset = Make("AimPoint", null, new Vector3(0, 0.5f, 10)).transform;
     }
 
-    /// <summary>The levels repeat three layouts: enemy cars with a civilian, targets, and guards (the doctor among them in level 5).</summary>
+    /// <summary>The levels repeat three layouts: enemy cars with a civilian, targets, and guards, the doctor among them in the levels whose cut scene completes them.</summary>
     static GameObject Level(int index)
     {
         Transform level = Off(Make("Level" + index, null, Vector3.zero)).transform;
@@ -262,9 +262,10 @@ public static class Program
             gunner.haveGun = true;
             gunner.gunpoint = Make("GunPoint", gunner.transform, new Vector3(3, 1, 11.5f)).transform;
             gunner.gameObject.AddComponent<LineRenderer>().enabled = false;
-            EnemyGuardAI watcher = Guard(index == 5 ? "Doctor" : "Guard2", level, new Vector3(-4, 0, 18), 25);
+            bool head = index == 5 || index == 8 || index == 11;
+            EnemyGuardAI watcher = Guard(head ? "Doctor" : "Guard2", level, new Vector3(-4, 0, 18), 25);
             watcher.transform.rotation = Quaternion.identity;
-            if (index == 5) watcher.tag = "DoctorEnemy";
+            if (head) watcher.tag = "DoctorEnemy";
         }
         return level.gameObject;
     }

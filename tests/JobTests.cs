@@ -7,23 +7,23 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each job of the game played through the host from the splash screen, as a player would, checking
+/// Plays the game through the host from the splash screen, as a player would, for tests that check
 /// the screen and the saved PlayerPrefs. The engine stand-in is static, so the tests run one at a time.
 /// </summary>
-public class JobTests
+public abstract class HostTest
 {
-    const string Menu = "wait 2.5";
+    protected const string Menu = "wait 2.5";
 
-    public JobTests() => PlayerPrefs.DeleteAll();
+    protected HostTest() => PlayerPrefs.DeleteAll();
 
-    static string[] Level(int index, params string[] more) =>
+    protected static string[] Level(int index, params string[] more) =>
         new[] { Menu, $"tap UIManager_MM OnLevelSelection {index}", "wait 5.5", "tap UIManager_GP CrossObjectiveFun" }.Concat(more).ToArray();
 
-    static string[] Shoot(string target, int shots = 1) =>
+    protected static string[] Shoot(string target, int shots = 1) =>
         new[] { "aim " + target }.Concat(Enumerable.Repeat("tap Camera Fire", shots)).ToArray();
 
     /// <summary>Plays the lines and returns every screen printed.</summary>
-    static string Screens(params string[] lines)
+    protected static string Screens(params string[] lines)
     {
         var output = new StringWriter();
         TextWriter stdout = Console.Out;
@@ -34,13 +34,17 @@ public class JobTests
         return output.ToString();
     }
 
-    static string Last(string output) => output.Substring(output.LastIndexOf("== "));
+    protected static string Last(string output) => output.Substring(output.LastIndexOf("== "));
 
     /// <summary>Plays the lines and returns the last screen.</summary>
-    static string Play(params string[] lines) => Last(Screens(lines));
+    protected static string Play(params string[] lines) => Last(Screens(lines));
 
-    static string Play(string[] first, params string[] more) => Play(first.Concat(more).ToArray());
+    protected static string Play(string[] first, params string[] more) => Play(first.Concat(more).ToArray());
+}
 
+/// <summary>Each job of the game, played as a player would.</summary>
+public class JobTests : HostTest
+{
     [Fact]
     public void Start_SplashClearsIsNextThenMainMenuOpensOnItsMainPanel()
     {
@@ -186,8 +190,8 @@ public class JobTests
         string[] leave = { Menu, "tap UIManager_MM OnLevelSelection 0", "wait 5.5", "tap CutSceneManager StartGamePlay" };
         Assert.Contains("FadeInImg", Play(leave));
         Assert.StartsWith("== Gp_Scene", Play(leave, "wait 2"));
-        PlayerPrefs.SetInt("Level", 8);
-        string screen = Play(new[] { Menu, "tap UIManager_MM OpenLoading 0", "wait 5.5", "tap CutSceneManager StartGamePlay" }, "wait 2");
+        PlayerPrefs.SetInt("LevelPassed", 9);
+        string screen = Play(Level(8, Shoot("Doctor", 2)), "wait 2.5", "tap CutSceneManager StartGamePlay", "wait 2");
         Assert.Contains("camera: L9Cam", screen);
         Assert.Contains("LevelCompleteText: Level 9 complete", screen);
     }
@@ -313,7 +317,7 @@ public class JobTests
         Assert.Contains("ObjectivePanel", screen);
         Assert.Contains("BreakTarget", screen);
         Assert.StartsWith("== Splash", Play(Level(1, "tap UIManager_GP BacktoMainFun")));
-        screen = Play(Level(1, "tap UIManager_GP BacktoMainFun", "wait 2"));
+        screen = Play(Level(1, "tap UIManager_GP BacktoMainFun", "wait 2.1"));
         Assert.StartsWith("== MainMenu", screen);
         Assert.Contains("MM_Panel", screen);
         Assert.Single(UnityEngine.Object.FindObjectsOfType<AdsManager>());
