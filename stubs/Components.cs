@@ -20,8 +20,7 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        public bool isPlaying;
-        public void Play() => isPlaying = true;
+        public void Play() { }
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 
@@ -44,8 +43,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        readonly Dictionary<int, Vector3> positions = new Dictionary<int, Vector3>();
-        public void SetPosition(int index, Vector3 position) => positions[index] = position;
+        public void SetPosition(int index, Vector3 position) { }
     }
 
     public class Camera : Behaviour { }

@@ -276,9 +276,9 @@ namespace UnityEngine
             Time.timeD += Time.deltaTime;
             Time.unscaledTimeD += FrameTime;
             List<MonoBehaviour> live = Live().ToList();
-            foreach (MonoBehaviour b in live.Where(b => !b.started).ToList())
+            foreach (MonoBehaviour b in live)
             {
-                if (!IsLive(b)) continue;
+                if (b.started || !IsLive(b)) continue;
                 b.started = true;
                 Message(b, "Start");
             }

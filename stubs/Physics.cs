@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public abstract class Collider : Component
     {
-        public bool enabled = true;
         internal abstract float Radius { get; }
         internal virtual Vector3 Center => transform.position;
     }
@@ -55,8 +54,7 @@ namespace UnityEngine
 
     public static class Physics
     {
-        static IEnumerable<Collider> Colliders() =>
-            Object.FindObjectsOfType<Collider>().Where(c => c.enabled);
+        static IEnumerable<Collider> Colliders() => Object.FindObjectsOfType<Collider>();
 
         public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance) =>
             Raycast(ray.origin, ray.direction, out hitInfo, maxDistance);
