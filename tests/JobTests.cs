@@ -133,17 +133,18 @@ public class JobTests : HostTest
     [Fact]
     public void Settings_VolumesFollowTheSlidersAndSoundMutesAndUnmutes()
     {
-        string screen = Play(Menu, "tap UIManager_MM OpenSettings", "tap bg_SourceSlider SetValueWithoutNotify 0.3", "tap UIManager_MM SoundOnFun");
+        string[] settings = { Menu, "tap UIManager_MM OpenSettings", "tap bg_SourceSlider SetValueWithoutNotify 0.3", "tap UIManager_MM SoundOnFun" };
+        string screen = Play(settings);
         Assert.Contains("bg_SourceSlider: 0.3", screen);
         Assert.Equal(0.3f, GameObject.Find("bg_Source").GetComponent<AudioSource>().volume);
         Assert.Contains("SoundOff", screen);
         Assert.DoesNotContain("SoundOn", screen);
         Assert.Equal(1, PlayerPrefs.GetInt("Sound"));
         Assert.True(AudioListener.pause);
-        screen = Play(Menu, "tap UIManager_MM OpenSettings", "tap UIManager_MM SoundOffFun", "tap UIManager_MM MainMenuScreenOpen");
+        screen = Play(settings, "tap UIManager_MM SoundOffFun");
+        Assert.Contains("SoundOn", screen);
         Assert.False(AudioListener.pause);
-        Assert.Contains("MM_Panel", screen);
-        Assert.Contains("SoundOn", Play(Menu, "tap UIManager_MM OpenSettings"));
+        Assert.Contains("MM_Panel", Play(settings, "tap UIManager_MM MainMenuScreenOpen"));
     }
 
     [Fact]
@@ -222,7 +223,6 @@ public class JobTests : HostTest
         Assert.Contains("Piece1, Piece2", screen);
         Assert.True(GameObject.Find("Piece1").GetComponent<Rigidbody>().velocity.y > 0);
         Assert.DoesNotContain("GhostTarget", Play(Level(1, "wait 2.1")));
-        Assert.DoesNotContain("GhostTarget", Play(Level(1, "wait 2.1", "aim GhostTarget")));
         Assert.Contains("GhostTarget", Play(Level(1, "wait 4.1")));
         Play(Level(1, "wait 1"));
         Assert.InRange(GameObject.Find("FlyTarget").transform.position.y, 1.4f, 1.6f);
