@@ -290,7 +290,7 @@ namespace UnityEngine
             }
             foreach (var i in invokes.ToList())
             {
-                if (Time.timeD >= i.at && invokes.Remove(i) && i.owner) Call(i.owner, i.owner.GetType().GetMethod(i.method, Flags), null);
+                if (Time.timeD >= i.at && invokes.Remove(i) && i.owner) Message(i.owner, i.method);
             }
             foreach (MonoBehaviour b in live) if (IsLive(b)) Message(b, "LateUpdate");
             foreach (var d in destroyQueue.ToList())
