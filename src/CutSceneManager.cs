@@ -332,10 +332,10 @@ public class CutSceneManager : MonoBehaviour
             }
             count++;
         }
-        // Moves level 0 to its next sub-scene, but the camera is not refreshed here; only
-        // L0Dialogs calls CutSceneCameras.
+        // Moves level 0 to its next sub-scene and switches to its camera, like L0Dialogs.
         level0++;
         count = 0;
+        CutSceneCameras();
         yield return null;
     }
     // LEVEL 0 

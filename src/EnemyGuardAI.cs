@@ -139,7 +139,7 @@ public class EnemyGuardAI : MonoBehaviour
     private void Update()
     {
         // While attacking, state changes are held back so the Attack coroutine is started only
-        // once; it sets nextState itself when it ends.
+        // once; it sets the state itself when it ends.
         if (currentState != Behavior.attack)
         {
             currentState = nextState;
@@ -208,7 +208,8 @@ public class EnemyGuardAI : MonoBehaviour
         anim.SetBool("AttackIdle", false);
         anim.SetBool("Walk", false);
         var playerObj = CheckIfPlayerInView();
-        if (playerObj != null)
+        // A dead player is not attacked again, so a guard back from Attack stays idle.
+        if (playerObj != null && playercontroller._instance.hitpoints > 0)
         {
             playerTarget = playerObj.transform;
             nextState = Behavior.attack;
@@ -331,6 +332,7 @@ public class EnemyGuardAI : MonoBehaviour
             if (playercontroller._instance.hitpoints <= 0)
             {
                 nextState = Behavior.idle;
+                currentState = Behavior.idle;
                 break;
             }
         }
@@ -400,11 +402,14 @@ public class EnemyGuardAI : MonoBehaviour
             var desiredRunPosition = transform.position + transform.forward * runningSpeed;
             NavMeshHit hit;
             // Aims for a point runningSpeed units ahead, snapped within 5 units onto the
-            // "Walkable" area.
-            NavMesh.SamplePosition(desiredRunPosition, out hit, 5f, 1 << NavMesh.GetNavMeshLayerFromName("Walkable"));
+            // "Walkable" area; with no such point the agent keeps its destination.
+            bool walkable = NavMesh.SamplePosition(desiredRunPosition, out hit, 5f, 1 << NavMesh.GetNavMeshLayerFromName("Walkable"));
             transform.position = startTransform.position;
             transform.rotation = startTransform.rotation;
-            navAgt.SetDestination(hit.position);
+            if (walkable)
+            {
+                navAgt.SetDestination(hit.position);
+            }
         }
         else
         {

@@ -65,6 +65,7 @@ public class TargetProperties : MonoBehaviour {
                 
             //On
             yield return new WaitForSeconds(invisibleTimeOn);
+            if (isdead) yield break;
             GetComponent<MeshRenderer>().enabled = true;
 
             if (isSphereCollider) {

@@ -350,7 +350,7 @@ public class UIManager_MM : MonoBehaviour {
         {
             AdsManager.Instance.ShowAdmobBannerAtTopRight();
             AdsManager.Instance.ShowAdmobBannerAtBottomLeft();
-            AdsManager.Instance.ShowAdmobBannerAtBottomLeft();
+            AdsManager.Instance.ShowAdmobBannerAtBottomRight();
         }
 
     }
@@ -422,12 +422,12 @@ public class UIManager_MM : MonoBehaviour {
             // Loading progress
             float progress = Mathf.Clamp01(ao.progress / 0.9f);
             Debug.Log("Loading progress: " + (progress * 100) + "%");
+            LoadingSlider.value = progress;
 
             // Check if the load has finished
             if (ao.progress == 0.9f)
             {
                 Debug.Log("Press a key to start");
-                LoadingSlider.value = progress;
                 ao.allowSceneActivation = true;
             }
 

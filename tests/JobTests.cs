@@ -171,7 +171,7 @@ public class JobTests : HostTest
         Assert.Contains("dialogtxt: L01 line 1", screen);
         Assert.Contains("camera: L01Cam\n", screen);
         Assert.Contains("dialogtxt: L01 line 2", Play(start, "wait 3.5"));
-        string[] second = start.Concat(new[] { "wait 14", "tap CutSceneManager CutSceneCameras", "tap CutSceneManager PrintDialog" }).ToArray();
+        string[] second = start.Concat(new[] { "wait 14", "tap CutSceneManager PrintDialog" }).ToArray();
         screen = Play(second);
         Assert.Contains("dialogtxt: L0 line 1", screen);
         Assert.Contains("camera: L0Cam\n", screen);
@@ -238,6 +238,10 @@ public class JobTests : HostTest
         Play(Level(2, Shoot("Guard1")));
         EnemyGuardAI guard1 = GameObject.Find("Guard1").GetComponent<EnemyGuardAI>();
         Assert.Equal(Behavior.attack, guard1.currentState);
+        // Once the player is dead, the guard stops attacking and goes back to idle.
+        Play(Level(2, Shoot("Guard1")), "wait 10");
+        Assert.True(playercontroller._instance.hitpoints <= 0);
+        Assert.Equal(Behavior.idle, GameObject.Find("Guard1").GetComponent<EnemyGuardAI>().currentState);
         string screen = Play(Level(2, Shoot("Guard1", 2).Concat(Shoot("Guard2", 2)).Append("wait 1.2").ToArray()));
         Assert.DoesNotContain("LevelCompletePanel", screen);
         Assert.True(GameObject.Find("Guard1").GetComponent<Animator>().GetBool("Dead"));
@@ -326,7 +330,7 @@ public class JobTests : HostTest
     [Fact]
     public void Banners_EachScreenShowsTheBannersItAsksFor()
     {
-        Assert.Contains("banners: TopLeft, TopRight, BottomLeft\n", Play(Menu, "key Escape"));
+        Assert.Contains("banners: TopLeft, TopRight, BottomLeft, BottomRight\n", Play(Menu, "key Escape"));
         Assert.Contains("banners: TopLeft, TopRight\n", Play(Menu, "key Escape", "tap UIManager_MM NoQuit"));
         Assert.Contains("banners: TopLeft, TopRight, BottomLeft, BottomRight\n", Play(Menu, "tap UIManager_MM OnLevelSelection 0"));
         Assert.Contains("banners: \n", Play(Level(1)));
