@@ -298,7 +298,6 @@ public class EnemyGuardAI : MonoBehaviour
             sight.origin = new Vector3(transform.position.x, transform.position.y + 0.5f, transform.position.z);
             sight.direction = transform.forward;
             RaycastHit rayHit;
-            Vector3 fwd = transform.TransformDirection(Vector3.forward);
             if (Physics.Raycast(sight, out rayHit, fireRange))
             {
                 Debug.DrawLine(sight.origin, rayHit.point, Color.red);

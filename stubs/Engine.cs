@@ -148,7 +148,6 @@ namespace UnityEngine
         public Vector3 forward => rotation * Vector3.forward;
         public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
-        public Vector3 TransformDirection(Vector3 direction) => rotation * direction;
         public void LookAt(Transform target) => rotation = Quaternion.LookRotation(target.position - position);
     }
 
